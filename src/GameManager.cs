@@ -1506,7 +1506,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 						if (flag) {
 							balloonText = string.Format (tapTalks [id].talkStage3 [0], charaName);
 							faceAnimeNum = tapTalks [id].face3 [0];
-						bodyAnimeNum = tapTalks[id].face3[0];
+						bodyAnimeNum = tapTalks[id].body3[0];
 							voiceNum = tapTalks [id].voice3 [0];
 						} else {
 						int num4 = tapTalks [id].talkStage3.Length;

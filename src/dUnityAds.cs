@@ -17,8 +17,8 @@ public class dUnityAds : MonoBehaviour
         showFlag = true;
         count = 5;
         label.text = count.ToString();
-        // The reward text depends on the screen type: 60BP for 960x540 and 30BP otherwise.
-        if (GameManager.Instance.myScreen == GameManager.ScreenType._960x540)
+        // The reward text depends on the screen: 60BP on the shop and 30BP otherwise.
+        if (GameManager.Instance.myScreen == GameManager.MyScreen.shop)
         {
             titleLabel.text = "動画を見て\n無料で60BPをGET！";
         }
