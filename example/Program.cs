@@ -44,7 +44,8 @@ public static class Host
 		return true;
 	}
 
-	// Type.Method [args] [@path]: as a button's onClick or an animation event would
+	// Type.Method [args] [@path]: as a button's onClick or an animation event would; with @path, to the
+	// component on that object or its nearest parent that has one
 	static void Deliver(string[] words)
 	{
 		string path = words.Length > 1 && words[^1].StartsWith("@") ? words[^1].Substring(1) : null;
@@ -57,6 +58,7 @@ public static class Host
 			?? throw new ArgumentException("unknown type " + typeName);
 		GameObject target = null;
 		if (path != null) target = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
+		while (target != null && target.GetComponent(type) == null && target.transform.parent != null) target = target.transform.parent.gameObject;
 		Component c = target != null ? target.GetComponent(type)
 			: PlayerLoop.AllObjects().OrderBy(go => !go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(x => x != null);
 		if (c == null) throw new ArgumentException("no " + typeName + (path != null ? " at " + path : " in the scene"));
@@ -64,7 +66,7 @@ public static class Host
 			?? throw new ArgumentException(typeName + " has no " + methodName + " taking " + args.Length + " argument(s)");
 		object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])
 			: Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-		UIButton.current = target != null ? target.GetComponent<UIButton>() : null;
+		UIButton.current = path != null ? PlayerLoop.Find(path).GetComponent<UIButton>() : null;
 		PlayerLoop.Tap(c.transform.position);
 		try { m.Invoke(c, values); }
 		finally {
