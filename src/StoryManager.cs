@@ -30,7 +30,7 @@ public class StoryManager : MonoBehaviour {
 	}
 	//既読数 / 103 話
 	public void ConfirmPercent(){
-		percentLabel.text = string.Format("{0}%", (int)Mathf.Min(100, GameManager.Instance.alreadyReadCount * 100 / 103));
+		percentLabel.text = string.Format("{0:0}%", Mathf.Min(100, GameManager.Instance.alreadyReadCount * 100 / 103));
 	}
 	//解禁した一番新しい話を次のトークにする
 	public void OnSelectInitStory(int id, int stage){
