@@ -57,9 +57,10 @@ public static class Host
 			?? throw new ArgumentException("unknown type " + typeName);
 		GameObject target = null;
 		if (path != null) target = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
-		Component c = target != null ? target.GetComponent(type)
-			: PlayerLoop.AllObjects().OrderBy(go => !go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(x => x != null);
-		if (c == null) throw new ArgumentException("no " + typeName + (path != null ? " at " + path : " in the scene"));
+		// a button's onClick may target a component on another object (the first of that type)
+		Component c = (target != null ? target.GetComponent(type) : null)
+			?? PlayerLoop.AllObjects().OrderBy(go => !go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(x => x != null);
+		if (c == null) throw new ArgumentException("no " + typeName + " in the scene");
 		MethodInfo m = PlayerLoop.FindMethod(type, methodName, args.Length)
 			?? throw new ArgumentException(typeName + " has no " + methodName + " taking " + args.Length + " argument(s)");
 		object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])

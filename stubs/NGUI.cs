@@ -31,6 +31,13 @@ public class UIButton : MonoBehaviour {
 	public bool isEnabled { get; set; } = true;
 }
 
+// NGUI's UIButtonActivate: a tap turns the target on (or off).
+public class UIButtonActivate : MonoBehaviour {
+	public GameObject target;
+	public bool state = true;
+	void OnClick() { if (target != null) target.SetActive(state); }
+}
+
 public static class NGUITools {
 	public static float soundVolume = 1f;
 }
