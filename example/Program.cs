@@ -56,8 +56,9 @@ public static class Host
 		Type type = new[] { typeof(GameManager).Assembly, typeof(GameObject).Assembly }
 			.Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t))
 			?? throw new ArgumentException("unknown type " + typeName);
-		GameObject target = null;
-		if (path != null) target = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
+		GameObject tapped = null;
+		if (path != null) tapped = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
+		GameObject target = tapped;
 		while (target != null && target.GetComponent(type) == null && target.transform.parent != null) target = target.transform.parent.gameObject;
 		Component c = target != null ? target.GetComponent(type)
 			: PlayerLoop.AllObjects().OrderBy(go => !go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(x => x != null);
@@ -66,7 +67,7 @@ public static class Host
 			?? throw new ArgumentException(typeName + " has no " + methodName + " taking " + args.Length + " argument(s)");
 		object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])
 			: Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-		UIButton.current = path != null ? PlayerLoop.Find(path).GetComponent<UIButton>() : null;
+		UIButton.current = tapped != null ? tapped.GetComponent<UIButton>() : null;
 		PlayerLoop.Tap(c.transform.position);
 		try { m.Invoke(c, values); }
 		finally {

@@ -526,7 +526,8 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.now += Time.deltaTime;
 			RunStarts();
-			foreach (MonoBehaviour mb in Behaviours().ToList())
+			List<GameObject> objects = AllObjects().ToList();
+			foreach (MonoBehaviour mb in objects.SelectMany(go => go.components.OfType<MonoBehaviour>().ToList()).ToList())
 				if (mb.live && mb.started) Send(mb, "Update");
 			foreach (Invocation i in invokes.Where(i => i.due <= Time.now + 1e-6).ToList()) {
 				if (!invokes.Contains(i) || i.owner.destroyed) { invokes.Remove(i); continue; }
@@ -536,7 +537,7 @@ namespace UnityEngine
 			foreach (Routine r in routines.ToList())
 				if (!r.done && frame > r.waitFrame && Time.now + 1e-6 >= r.resume) Advance(r);
 			routines.RemoveAll(r => r.done);
-			foreach (Camera cam in AllObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Camera>()).ToList())
+			foreach (Camera cam in objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Camera>()).ToList())
 				foreach (MonoBehaviour mb in cam.gameObject.components.OfType<MonoBehaviour>().ToList())
 					if (mb.live) Send(mb, "OnRenderImage", new RenderTexture { name = cam.name }, null);
 			tapped = false;
