@@ -45,7 +45,7 @@ public static class Host
 	}
 
 	// Type.Method [args] [@path]: as a button's onClick or an animation event would; with @path, to the
-	// component on that object or its nearest parent that has one
+	// component on that object or its nearest parent that has one, else to the scene's
 	static void Deliver(string[] words)
 	{
 		string path = words.Length > 1 && words[^1].StartsWith("@") ? words[^1].Substring(1) : null;
@@ -56,13 +56,21 @@ public static class Host
 		Type type = new[] { typeof(GameManager).Assembly, typeof(GameObject).Assembly }
 			.Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t))
 			?? throw new ArgumentException("unknown type " + typeName);
+		// the store answers unpaid: only a test's own call grants a purchase
+		if (type == typeof(GameManager) && methodName.StartsWith("OnBuyNonConsume")) throw new ArgumentException("the store refuses " + methodName + ": not paid");
 		GameObject tapped = null;
-		if (path != null) tapped = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
+		if (path != null) {
+			tapped = PlayerLoop.Find(path) ?? throw new ArgumentException("no object at " + path);
+			// NGUI gives no click to a hidden object or a disabled button
+			if (!tapped.activeInHierarchy) throw new ArgumentException(path + " is hidden");
+			if (tapped.GetComponent<UIButton>() is UIButton b && !b.isEnabled) throw new ArgumentException(path + " is disabled");
+		}
 		GameObject target = tapped;
-		while (target != null && target.GetComponent(type) == null && target.transform.parent != null) target = target.transform.parent.gameObject;
+		while (target != null && target.GetComponent(type) == null) target = target.transform.parent != null ? target.transform.parent.gameObject : null;
+		// on no parent: an onClick may name any object in the scene
 		Component c = target != null ? target.GetComponent(type)
 			: PlayerLoop.AllObjects().OrderBy(go => !go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(x => x != null);
-		if (c == null) throw new ArgumentException("no " + typeName + (path != null ? " at " + path : " in the scene"));
+		if (c == null) throw new ArgumentException("no " + typeName + " in the scene");
 		MethodInfo m = PlayerLoop.FindMethod(type, methodName, args.Length)
 			?? throw new ArgumentException(typeName + " has no " + methodName + " taking " + args.Length + " argument(s)");
 		object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])

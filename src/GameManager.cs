@@ -339,6 +339,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 		cFreeLabel.text = currency_free.ToString ("#,0");
 		audioBGM.mute = !bgmFlag;
 		audioSE.mute = !seFlag;
+		audioVOICE.mute = !voiceFlag;
 
         adfuri.addCustomCenter("YOUR_ADFURIKUN_APP_ID", false);
 

@@ -14,6 +14,8 @@ public class ShopManager : MonoBehaviour {
 
 	void OnEnable(){
 		OnUpdateItemCount();
+		itemPage.SetActive(true);
+		triplePage.SetActive(false);
 	}
 	public void OnUpdateItemCount(){
 		for(int i = 0; i < itemCountLabels.Length; i++){

@@ -492,7 +492,6 @@ namespace UnityEngine
 			invokes.Clear();
 			routines.Clear();
 			loaded = reloadPending = tapped = false;
-			Time.timeScale = 1f;
 		}
 		internal static void Activate(GameObject go)
 		{

@@ -11,6 +11,7 @@ public class Game
 	{
 		SaveDir = saveDir ?? Path.Combine(Path.GetTempPath(), "game-" + Path.GetRandomFileName());
 		UnityEngine.Random.InitState(1);
+		Time.timeScale = 1f; // a new launch
 		Run(() => Host.Start(SaveDir));
 	}
 

@@ -17,7 +17,8 @@ public class HomeTests
 	public void BpReturnsInsideTheScreenAndATapPaysOut()
 	{
 		Game g = Game.AfterTutorial();
-		g.Do("GameManager.OnBuyNonConsume1", Tap("Hart1/BP2"));
+		g.GM.OnBuyNonConsume1();
+		g.Do(Tap("Hart1/BP2"));
 		Assert.False(g.Active(C + "Hart1/BP2"));
 		Assert.Equal("502", g.Get<UILabel>("GameManager/MainCamera/Common/BP").text);
 		Assert.Equal(4, g.GM.BPPartcle.emitted);
@@ -122,7 +123,8 @@ public class HomeTests
 	public void BottiPlusGivesEveryBpThePlusLookAndDoublePoints()
 	{
 		Game g = Game.AfterTutorial();
-		g.Do("GameManager.OnBuyNonConsume3", Tap("Hart2/BP4"));
+		g.GM.OnBuyNonConsume3();
+		g.Do(Tap("Hart2/BP4"));
 		Assert.Equal(504, g.GM.currency_free);
 		Assert.All(g.GM.hartManager.SelectMany(h => h.GetComponentsInChildren<UISprite>()), s => Assert.Equal("botti_plus", s.spriteName));
 

@@ -27,7 +27,7 @@ public class SettingsTests
 		Assert.False(g.Active(C + "Dialog/NameForm"));
 		Assert.True(g.Get<AudioSource>(A + "VOICE").mute);
 		g = g.Restart();
-		Assert.True(g.Get<AudioSource>(A + "BGM").mute && g.Get<AudioSource>(A + "SE").mute);
+		Assert.True(g.Get<AudioSource>(A + "BGM").mute && g.Get<AudioSource>(A + "SE").mute && g.Get<AudioSource>(A + "VOICE").mute);
 		Assert.False(g.GM.voiceFlag || g.GM.pushFlag);
 		Assert.Equal("ぼっちゆーユーザー名：Aki", Text(g, C + "Setting/UserName"));
 		Assert.DoesNotContain("[notify] in", g.Do("pause"));

@@ -58,13 +58,17 @@ public class ShopTests
 	public void NonConsumablesAndRestart()
 	{
 		Game g = Game.AfterTutorial();
-		g.Do("GameManager.getHart", "GameManager.OnBuyNonConsume1", "GameManager.OnBuyNonConsume2");
+		g.Do("GameManager.getHart");
+		g.GM.OnBuyNonConsume1();
+		g.GM.OnBuyNonConsume2();
 		Assert.Equal("502", Text(g, BP));
 		Assert.True(On(g, S + "Triple/NonConsume5"));
 		Assert.False(g.GM.tripleFlag);
-		g.Do("GameManager.OnBuyNonConsume3", "GameManager.getHart");
+		g.GM.OnBuyNonConsume3();
+		g.Do("GameManager.getHart");
 		Assert.Equal("506", Text(g, BP));
-		g.Do("GameManager.OnBuyNonConsume4", "GameManager.OnBuyNonConsume4");
+		g.GM.OnBuyNonConsume4();
+		g.GM.OnBuyNonConsume4();
 		Assert.Equal("1,006", Text(g, BP));
 		for (int r = 0; r < 2; r++) {
 			for (int i = 1; i <= 4; i++) Assert.False(On(g, S + "Items/NonConsume" + i));
@@ -126,7 +130,7 @@ public class ShopTests
 		Assert.InRange(inter, 20, 55);
 		int move = Count(g.Do(Enumerable.Repeat("GameManager.ShowMoveInter", 100).Append("wait 1").ToArray()), "showIntersAd");
 		Assert.InRange(move, 50, 80);
-		g.Do("GameManager.OnBuyNonConsume4");
+		g.GM.OnBuyNonConsume4();
 		string after = g.Do("GameManager.ShowHome", "GameManager.ShowInter", "GameManager.ShowMoveInter", "wait 1");
 		Assert.DoesNotContain("showCustomSizeAd", after);
 		Assert.DoesNotContain("showIntersAd", after);
@@ -143,6 +147,8 @@ public class ShopTests
 		g.Do("GameManager.OnPromotion");
 		Assert.True(g.Active(S + "Triple/NonConsume5"));
 		Assert.False(g.Active(S + "Items"));
+		g.Do("GameManager.ShowHome", "GameManager.ShowShop");
+		Assert.True(g.Active(S + "Items"));
 		Assert.False(g.Restart().GM.tripleFlag);
 	}
 }

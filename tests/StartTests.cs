@@ -61,12 +61,12 @@ public class StartTests
 		g.Do("GameManager.TutorialEnd", "DialogManager.OnCloseDialog");
 		Go(g, "GameManager.ShowStory @" + M + "StoryButton", "Story");
 		Assert.False(g.Get<UIButton>(M + "StoryButton").isEnabled);
-		Go(g, "GameManager.ShowCreate", "Create");
-		Assert.Equal("ことばを3つ選んでカレシを創造しよう", g.Get<UILabel>(D + "dInit/Text").text);
-		g.Do("DialogManager.OnCloseDialog");
 		Go(g, "GameManager.ShowSelect @" + M + "SelectButton", "Select");
 		Assert.True(g.Get<UIButton>(M + "StoryButton").isEnabled);
 		Assert.False(g.Get<UIButton>(M + "SelectButton").isEnabled);
+		Go(g, "GameManager.ShowCreate", "Create");
+		Assert.Equal("ことばを3つ選んでカレシを創造しよう", g.Get<UILabel>(D + "dInit/Text").text);
+		g.Do("DialogManager.OnCloseDialog");
 		Go(g, "GameManager.ShowDetail 10", "Detail");
 		Go(g, "GameManager.HideDetail", "Select");
 		Go(g, "GameManager.ShowShop @" + M + "ShopButton", "Shop");
@@ -76,7 +76,7 @@ public class StartTests
 		Go(g, "GameManager.HideSetting", "Shop");
 		Go(g, "GameManager.ShowCreate", "Create");
 		Assert.False(g.Active(D + "dInit"));
-		Go(g, "GameManager.ShowHome @" + M + "HomeButton", "Home");
+		Go(g, "GameManager.ShowHome", "Home");
 	}
 
 	[Fact]
@@ -154,5 +154,21 @@ public class StartTests
 		Assert.All(o, l => Assert.StartsWith("error: ", l));
 		g.Do("GameManager.EndOP");
 		Assert.Equal("Home", On(g));
+	}
+
+	[Fact]
+	public void NoTapOnAHiddenOrDisabledButtonNoTypedPurchaseAndAnOnClickReachesAnyObject()
+	{
+		Game g = Game.AfterTutorial();
+		string bp = "HartManager.OnTap @" + C + "Home/Content/Hart0/BP0";
+		string[] o = g.Do(bp, bp, "DialogManager.ShowHowTo", "dHowTo.OnLeft @" + D + "dHowTo/Left",
+			"GameManager.OnBuyNonConsume3").Split('\n', StringSplitOptions.RemoveEmptyEntries);
+		Assert.Equal(3, o.Length);
+		Assert.All(o, l => Assert.StartsWith("error: ", l));
+		Assert.Equal(502, g.GM.currency_free);
+		Assert.Equal("howtoplay_0", g.Get<UISprite>(D + "dHowTo/Page").spriteName);
+		Assert.False(g.GM.bottiPlus);
+		g.Do("DialogManager.OnCloseDialog", "GameManager.ShowShop", "DialogManager.OnCloseDialog", "wait 6", "DialogManager.ShowUnityAds @" + C + "Shop/Items/Movie");
+		Assert.True(g.Active(D + "dUnityAds"));
 	}
 }
