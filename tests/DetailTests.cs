@@ -51,15 +51,15 @@ public class DetailTests
 
 		Evolve(g);
 		Animator a = g.Get<Animator>("GameManager/Characters/Stage2/Chara3");
-		g.Do(G + "OnAnimation 3 0");
-		Assert.Equal(new[] { "Face3", "Body0" }, a.triggers);
+		g.Do(G + "OnMotion @" + UI + "Motion/1");
+		Assert.Equal(new[] { "Face2", "Body0" }, a.triggers);
 		g.Do(G + "OnCharaScaleUP");
 		Assert.Equal(1.1f, a.transform.localScale.x, 4);
 		Assert.False(g.Active(M + "Common"));
 		g.Do(G + "OnCharaScaleDown");
 		Assert.Equal(1f, a.transform.localScale.y, 4);
 
-		g.Do(G + "OnChangeDetailCharacter", "wait 3", G + "OnAnimation 3 0");
+		g.Do(G + "OnChangeDetailCharacter", "wait 3", G + "OnMotion @" + UI + "Motion/2");
 		Assert.Equal(0, g.GM.tempStage);
 		Assert.True(g.Active("GameManager/Characters/Stage1/Chara3"));
 		Assert.False(a.gameObject.activeSelf);
