@@ -17,6 +17,19 @@ public class DetailTests
 		return g;
 	}
 	static string Text(Game g, string p) { return g.Get<UILabel>(p).text; }
+	static string Stroke(bool on) { return "DetailManager.OnPress " + on + " @" + M + "Detail/Stroke"; }
+	// character 3's LP raised by s seconds' worth, then a short stroke: the story that unlocked (its talk played with
+	// NEW on its icon, then closed, the detail again), else -1
+	static int Rise(Game g, float s)
+	{
+		int k = g.GM.anLockStoryArray[3] + 1;
+		g.Do(G + "addSelectCharacterLP " + s, Stroke(true), "wait 0.1", Stroke(false), "wait 6");
+		if (g.GM.anLockStoryArray[3] < k) return -1;
+		Assert.Equal("カレシ3　第" + (k + 1) + "話", Text(g, M + "Story/Talk/Text"));
+		Assert.True(g.Active(M + "Story/Row0/Icon" + k + "/New"));
+		g.Do(G + "OnHideStoryCharacter", "wait 3", Show + 3, "wait 3");
+		return k;
+	}
 	static float Fill(Game g, string p) { return g.Get<UISprite>(p).fillAmount; }
 	static string Item5(Game g) { g.Do(Gift, Pick + 5); return Text(g, Dlg + "dSelectItem/Failed/Text"); }
 	// item 5 at LP 1, the talk closed, the detail again
@@ -39,16 +52,38 @@ public class DetailTests
 	}
 
 	[Fact]
-	public void StrokeStageSwitchMotionAndZoom()
+	public void StrokingSpendsTheGaugeRaisesLPTillEmptyReleaseSaves()
 	{
 		Game g = Detail(3);
-		g.Do(G + "useStroke 4");
+		g.Do(Stroke(true), "wait 4");
 		Assert.Equal(0.6f, Fill(g, M + "Common/StrokeGauge"), 3);
-		Assert.Equal(4f / 30, g.GM.getSelectCharaLPPercent(), 4);
-		g.Do(G + "useStroke 8");
+		Assert.Equal(4f / 30, Fill(g, UI + "LP"), 4);
+		Assert.Equal("lpup", g.Get<AudioSource>("GameManager/Audio/SE").oneShots.Last().name);
+		g.Do("wait 8", Stroke(false), Stroke(true), "wait 1", Stroke(false));
 		Assert.Equal(0f, Fill(g, M + "Common/StrokeGauge"));
-		Assert.Equal(10f / 30, g.GM.getSelectCharaLPPercent(), 4);
+		Assert.Equal(12f / 30, g.GM.getSelectCharaLPPercent(), 4);
+		Assert.Equal(12f / 30, g.Restart().GM.GetCharacterLPPercent(3, 0), 4);
+	}
 
+	[Fact]
+	public void LPUnlocksTheStagesStoriesOnePerRise()
+	{
+		Game g = Detail(3);
+		Assert.Equal(new[] { -1, 1 }, new[] { Rise(g, 28), Rise(g, 2) });
+		Evolve(g);
+		Assert.Equal(new[] { -1, 3, -1, 4 }, new[] { Rise(g, 29), Rise(g, 1), Rise(g, 10), Rise(g, 30) });
+		Evolve(g);
+		Assert.Equal(new[] { 6, 7, -1, 8, 9 }, new[] { Rise(g, 50), Rise(g, 0), Rise(g, 0), Rise(g, 20), Rise(g, 20) });
+		Assert.Equal(-1, Rise(g, 0));
+		Assert.True(g.Active(Dlg + "dLPMax"));
+		g.Do(Close, G + "OnChangeDetailCharacter", "wait 3");
+		Assert.Equal(-1, Rise(g, 0));
+	}
+
+	[Fact]
+	public void StageSwitchMotionAndZoom()
+	{
+		Game g = Detail(3);
 		Evolve(g);
 		Animator a = g.Get<Animator>("GameManager/Characters/Stage2/Chara3");
 		g.Do(G + "OnMotion @" + UI + "Motion/1");
@@ -79,7 +114,8 @@ public class DetailTests
 		Assert.Equal("所持数 0コ", Text(g, Dlg + "dSelectItem/Select/Item4/Count"));
 		g.Do(G + "useStroke 10", Pick + 3, Use, "wait 2"); // 0.5 + 1/3 + 0.5
 		Assert.Equal(1f, g.GM.getSelectCharaLPPercent());
-		Assert.True(g.Active(Dlg + "dLPMax"));
+		Assert.False(g.Active(Dlg + "dLPMax")); // 第2話 instead
+		Assert.Equal(1, g.GM.anLockStoryArray[3]);
 		Assert.Equal(1f, g.Restart().GM.GetCharacterLPPercent(3, 0));
 	}
 
@@ -167,15 +203,15 @@ public class DetailTests
 	}
 
 	[Fact]
-	public void StoryUnlockPlaysItAndEveUnlocksAnEnding()
+	public void EvesLastLPOpensEveMaxAndAnEnding()
 	{
-		Game g = Detail(3);
-		g.Do(G + "addStoryAnLock 3", "wait 6");
-		Assert.Equal(1, g.GM.anLockStoryArray[3]);
-		Assert.Equal("カレシ3　第2話", Text(g, M + "Story/Talk/Text"));
-		g.Do(G + "OnHideStoryCharacter", "wait 3", G + "addStoryAnLock 10");
+		Game g = Game.AfterTutorial();
+		g.Do(Show + 10, "wait 3", Gift, Pick + 5, Use, "wait 5", "CreateEffect.EndOK", "LoadingManager.OnEnd", "wait 2",
+			G + "addSelectCharacterLP 58", Gift, Pick + 4, Use, "wait 2");
 		Assert.True(g.Active(Dlg + "dEveMax"));
-		Assert.True(g.Active(M + "Story/Ending1"));
+		Assert.True(PlayerLoop.Find(M + "Story/Ending1").activeSelf);
+		g.Do(Close, Stroke(true), "wait 1", Stroke(false));
+		Assert.True(g.Active(Dlg + "dLPMax"));
 		g.Restart();
 		Assert.Equal(1, PlayerPrefs.GetInt("PlayerPrefsEnding0"));
 	}
