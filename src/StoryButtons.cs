@@ -43,6 +43,14 @@ public class StoryButtons : MonoBehaviour {
 		}
 	}
 
+	//アイコンをタップ：解禁した話をもう一度（アイコンの段がステージ、イブは1）
+	public void OnTap(){
+		int k = System.Array.IndexOf(icons, UIButton.current.GetComponent<UISprite>());
+		if(charaID == -1 || k > GameManager.Instance.anLockStoryArray[charaID])return;
+		GameManager.Instance.storyManager.OnSelectStory(charaID, k);
+		GameManager.Instance.OnShowStoryCharacter(charaID, charaID == 10 ? 1 : k < 2 ? 0 : k < 5 ? 1 : 2);
+	}
+
 	public void OnReadStory(int num){
 		news[num].SetActive(false);
 		GameManager.Instance.OnConfirmReadCount(true);

@@ -34,8 +34,12 @@ public class StoryManager : MonoBehaviour {
 	}
 	//解禁した一番新しい話を次のトークにする
 	public void OnSelectInitStory(int id, int stage){
+		OnSelectStory(id, GameManager.Instance.anLockStoryArray[id]);
+	}
+	//ストーリー画面で選んだ話
+	public void OnSelectStory(int id, int num){
 		charaID = id;
-		storyNum = GameManager.Instance.anLockStoryArray[id];
+		storyNum = num;
 		preEnding = false;
 	}
 	public void OnTalkInit(){
@@ -60,6 +64,14 @@ public class StoryManager : MonoBehaviour {
 		if(charaID < 0 || storyNum < 0 || gm.RSArrays[charaID][storyNum])return;
 		gm.OnSelectStoryReadComp(charaID, storyNum);
 		storyButtons[gm.createNumArray[charaID]].OnReadStory(storyNum);
+		//既読数でイブの次の話を解禁して、すぐ見せる
+		if(!gm.OnConfirmTStoryPercents())return;
+		gm.anLockStoryArray[10]++;
+		PlayerPrefsX.SetIntArray("PlayerPrefsAnLockStory", gm.anLockStoryArray);
+		PlayerPrefs.Save();
+		OnAnLockStory(gm.createNumArray[10], gm.anLockStoryArray[10]);
+		OnSelectInitStory(10, 1);
+		gm.OnContinueStory();
 	}
 	//ホームのイブのバルーンから（既読103話）
 	public void OnPreEnding(){

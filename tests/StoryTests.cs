@@ -20,13 +20,14 @@ public class StoryTests
 		PlayerPrefsX.SetIntArray("PlayerPrefsCharaStage", ids.Select(i => i < 0 ? 0 : 1).ToArray());
 		PlayerPrefsX.SetIntArray("PlayerPrefsAnLockStory", ids.Select(i => i == 10 ? eveLast : i < 0 ? -1 : last).ToArray());
 		for (int i = 0; i < 11; i++)
-			PlayerPrefsX.SetBoolArray("PlayerPrefsStoryRS" + i, Enumerable.Range(0, 11).Select(k => i == 10 || k < read).ToArray());
+			PlayerPrefsX.SetBoolArray("PlayerPrefsStoryRS" + i, Enumerable.Range(0, 11).Select(k => k < (i == 10 ? eveLast + 1 : read)).ToArray());
 		g = g.Restart();
 		g.Do("GameManager.GameStart");
 		return g;
 	}
 
 	static string Sprite(Game g, string path) { return g.Get<UISprite>(path).spriteName; }
+	static string Talk(Game g) { return g.Active(S + "Talk") ? g.Get<UILabel>(S + "Talk/Text").text : null; }
 	static bool Balloon(Game g) { return g.Active(C + "Home/Content/Eve/Balloon"); }
 
 	[Fact]
@@ -107,13 +108,38 @@ public class StoryTests
 	}
 
 	[Fact]
-	public void TheTalkPercentAnswersByTheReadCount()
+	public void ATappedIconPlaysItsStoryAndClosingReadsItOnce()
 	{
-		Game g = Saved(1, 8, 9);
+		Game g = Saved(2, 4, 2);
+		string Tap(string icon) { g.Do("StoryButtons.OnTap @" + S + icon, "wait 3"); return Talk(g); }
+		g.Do("GameManager.ShowStory");
+		Assert.Null(Tap("Row1/Icon5"));
+		Assert.Null(Tap("Row2/Icon0"));
+		Assert.Equal("カレシ1　第1話", Tap("Row1/Icon0"));
+		g.Do("GameManager.OnHideStoryCharacter", "wait 3");
+		Assert.Equal(4, g.GM.alreadyReadCount);
+		Assert.Equal("カレシ0　第3話", Tap("Row0/Icon2"));
+		Assert.Equal(1, g.GM.tempStage);
+		g.Do("GameManager.OnHideStoryCharacter", "wait 3");
+		Assert.Null(Talk(g));
+		Assert.False(g.Active(S + "Row0/Icon2/New"));
+		Assert.Equal("5%", g.Get<UILabel>(S + "Percent").text);
+		Assert.StartsWith("True|True|True|False", PlayerPrefs.GetString("PlayerPrefsStoryRS0"));
+	}
+
+	[Fact]
+	public void TheReadCountUnlocksEvesNextStoryAndItPlaysAtOnce()
+	{
+		Game g = Saved(1, 9, 9);
 		Assert.False(g.GM.OnConfirmTStoryPercents());
-		CreateTests.Create(g, 4);
-		g.Do("GameManager.OnHideStoryCharacter", "wait 2");
-		Assert.Equal(10, g.GM.alreadyReadCount);
-		Assert.True(g.GM.OnConfirmTStoryPercents());
+		g.Do("GameManager.ShowStory", "StoryButtons.OnTap @" + S + "Row0/Icon9", "wait 3", "GameManager.OnHideStoryCharacter", "wait 4");
+		Assert.Equal("アダム　第1話", Talk(g));
+		Assert.True(g.Active(S + "Row10/Icon0/New"));
+		Assert.EndsWith("|0", PlayerPrefs.GetString("PlayerPrefsAnLockStory"));
+		g.Do("GameManager.OnHideStoryCharacter", "wait 4");
+		Assert.Null(Talk(g));
+		Assert.True(g.GM.RSArrays[10][0]);
+		Assert.Equal(11, g.GM.alreadyReadCount);
+		Assert.False(g.Active(S + "Row10/Icon0/New"));
 	}
 }
