@@ -435,6 +435,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 			PlayerPrefsX.SetIntArray ("PlayerPrefsCreateID", createIdArray);
 			PlayerPrefsX.SetIntArray ("PlayerPrefsCreateNum", createNumArray);
 			PlayerPrefsX.SetIntArray ("PlayerPrefsCharaStage", charaStageArray);
+			PlayerPrefsX.SetFloatArray ("PlayerPrefsCharaLP1", LPArray1);
 			PlayerPrefs.Save ();
 		}
 	}
@@ -907,9 +908,11 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 				dialogManager.ShowEveMax();
 				//どっちかのエンド解禁があるなら反対を解禁
 				if (endings [0]) {
+					endings [1] = true;
 					storyManager.OnAnLockEnding (1);
 					PlayerPrefs.SetInt ("PlayerPrefsEnding1", 1);
 				} else {
+					endings [0] = true;
 					storyManager.OnAnLockEnding (0);
 					PlayerPrefs.SetInt ("PlayerPrefsEnding0", 1);
                 }
@@ -1819,7 +1822,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 		seFlag = !seFlag;
 		audioSE.mute = !seFlag;
 		if (seFlag) {
-			NGUITools.soundVolume = 0.25f;
+			NGUITools.soundVolume = 1.0f;
 			PlayerPrefs.SetInt ("PlayerPrefsSE", 1);
 		} else {
 			NGUITools.soundVolume = 0f;

@@ -9,6 +9,7 @@ public class movieHart : MonoBehaviour {
 	[SerializeField]UISprite mySP;
 	[SerializeField]Vector3 tweenScale;
 	[SerializeField]Sequence myseq;
+	Tweener fade;
 
 	void Awake(){
 		myseq = DOTween.Sequence();
@@ -18,11 +19,12 @@ public class movieHart : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		// Fades in over 0.75 s. OnDisable puts alpha back to 0, so every showing fades in again.
-		DOTween.To(()=> mySP.alpha , (float p) => mySP.alpha = p , 1f , 0.75f);
+		// Fades in over 0.75 s. OnDisable kills the fade and puts alpha back to 0, so every showing fades in again.
+		fade = DOTween.To(()=> mySP.alpha , (float p) => mySP.alpha = p , 1f , 0.75f);
 		myseq.Play();
 	}
 	void OnDisable(){
+		fade.Kill();
 		mySP.alpha = 0f;
 		myseq.Pause();
 	}

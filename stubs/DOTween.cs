@@ -146,6 +146,8 @@ public static class TweenSettingsExtensions {
 	public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
 	public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
 	public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
+	// Stops the tween where it is, with no OnComplete; it is dropped on the next tick.
+	public static void Kill(this Tween t) { t.complete = true; }
 }
 
 public static class ShortcutExtensions {

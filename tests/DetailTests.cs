@@ -164,8 +164,8 @@ public class DetailTests
 		Assert.StartsWith("すでに最終進化", Item5(g));
 		Assert.Equal(3, g.GM.charaStageArray[3]);
 
-		g = Game.AfterTutorial(); // Eve starts at LP 1
-		g.Do(Show + 10, "wait 3", Gift, Pick + 5, Use, "wait 5", "CreateEffect.EndOK", "LoadingManager.OnEnd");
+		g = Game.AfterTutorial().Restart(); // Eve starts at LP 1, kept over a restart
+		g.Do(G + "GameStart", Show + 10, "wait 3", Gift, Pick + 5, Use, "wait 5", "CreateEffect.EndOK", "LoadingManager.OnEnd");
 		Assert.Equal(2, g.GM.charaStageArray[10]);
 		Assert.True(g.Active(UI + "EP"));
 		Assert.StartsWith("すでに最終進化", Item5(g));
