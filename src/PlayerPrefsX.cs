@@ -80,14 +80,14 @@ public static class PlayerPrefsX
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
-			string[] textArray1 = PlayerPrefs.GetString(key).Split(new char[] { '|' });
-			bool[] flagArray1 = new bool[textArray1.Length];
-			for (int i = 0; i < textArray1.Length; i++)
+			string[] texts = PlayerPrefs.GetString(key).Split(new char[] { '|' });
+			bool[] flags = new bool[texts.Length];
+			for (int i = 0; i < texts.Length; i++)
 			{
 				// Expects "True" or "False" as written by Append. Any other text throws.
-				flagArray1[i] = Convert.ToBoolean(textArray1[i]);
+				flags[i] = Convert.ToBoolean(texts[i]);
 			}
-			return flagArray1;
+			return flags;
 		}
 		// A missing key gives an empty array, never null.
 		return new bool[0];
@@ -103,12 +103,12 @@ public static class PlayerPrefsX
 		{
 			return GetBoolArray(key);
 		}
-		bool[] flagArray1 = new bool[defaultSize];
+		bool[] flags = new bool[defaultSize];
 		for (int i = 0; i < defaultSize; i++)
 		{
-			flagArray1[i] = defaultValue;
+			flags[i] = defaultValue;
 		}
-		return flagArray1;
+		return flags;
 	}
 	
 	public static bool SetIntArray(string key, params int[] intArray)
@@ -139,13 +139,13 @@ public static class PlayerPrefsX
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
-			string[] textArray1 = PlayerPrefs.GetString(key).Split(new char[] { '|' });
-			int[] numArray1 = new int[textArray1.Length];
-			for (int i = 0; i < textArray1.Length; i++)
+			string[] texts = PlayerPrefs.GetString(key).Split(new char[] { '|' });
+			int[] nums = new int[texts.Length];
+			for (int i = 0; i < texts.Length; i++)
 			{
-				numArray1[i] = Convert.ToInt32(textArray1[i]);
+				nums[i] = Convert.ToInt32(texts[i]);
 			}
-			return numArray1;
+			return nums;
 		}
 		return new int[0];
 	}
@@ -156,12 +156,12 @@ public static class PlayerPrefsX
 		{
 			return GetIntArray(key);
 		}
-		int[] numArray1 = new int[defaultSize];
+		int[] nums = new int[defaultSize];
 		for (int i = 0; i < defaultSize; i++)
 		{
-			numArray1[i] = defaultValue;
+			nums[i] = defaultValue;
 		}
-		return numArray1;
+		return nums;
 	}
 	
 	public static bool SetFloatArray(string key, params float[] floatArray)
@@ -192,13 +192,13 @@ public static class PlayerPrefsX
 	{
 		if (PlayerPrefs.HasKey(key))
 		{
-			string[] textArray1 = PlayerPrefs.GetString(key).Split(new char[] { '|' });
-			float[] singleArray1 = new float[textArray1.Length];
-			for (int i = 0; i < textArray1.Length; i++)
+			string[] texts = PlayerPrefs.GetString(key).Split(new char[] { '|' });
+			float[] floats = new float[texts.Length];
+			for (int i = 0; i < texts.Length; i++)
 			{
-				singleArray1[i] = Convert.ToSingle(textArray1[i]);
+				floats[i] = Convert.ToSingle(texts[i]);
 			}
-			return singleArray1;
+			return floats;
 		}
 		return new float[0];
 	}
@@ -209,12 +209,12 @@ public static class PlayerPrefsX
 		{
 			return GetFloatArray(key);
 		}
-		float[] singleArray1 = new float[defaultSize];
+		float[] floats = new float[defaultSize];
 		for (int i = 0; i < defaultSize; i++)
 		{
-			singleArray1[i] = defaultValue;
+			floats[i] = defaultValue;
 		}
-		return singleArray1;
+		return floats;
 	}
 
 
@@ -272,14 +272,14 @@ public static class PlayerPrefsX
 		{
 			return PlayerPrefs.GetString(key).Split(new char[] { separator });
 		}
-		string[] textArray1 = new string[defaultSize];
+		string[] texts = new string[defaultSize];
 		
 		for (int i = 0; i < defaultSize; i++)
 		{
-			textArray1[i] = defaultValue;
+			texts[i] = defaultValue;
 		}
 		
-		return textArray1;
+		return texts;
 	}
 
 	public static string[] GetStringArray(string key, string defaultValue, int defaultSize)
