@@ -1484,8 +1484,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 						if (flag) {
 							balloonText = string.Format (tapTalks [id].talkStage1 [0], charaName);
 						} else {
-						int num1 = tapTalks [id].talkStage1.Length;
-							balloonText = string.Format (tapTalks [id].talkStage1 [Random.Range (1, num1)], charaName);
+						int talkCount = tapTalks [id].talkStage1.Length;
+							balloonText = string.Format (tapTalks [id].talkStage1 [Random.Range (1, talkCount)], charaName);
 						}
 						faceAnimeNum = 0;
 						bodyAnimeNum = 0;
@@ -1498,12 +1498,12 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 							bodyAnimeNum = tapTalks [id].body2 [0];
 							voiceNum = tapTalks [id].voice2 [0];
 						} else {
-						int num2 = tapTalks [id].talkStage2.Length;
-						int num3 = Random.Range (1, num2);
-							balloonText = string.Format (tapTalks [id].talkStage2 [num3], charaName);
-							faceAnimeNum = tapTalks [id].face2 [num3];
-							bodyAnimeNum = tapTalks [id].body2 [num3];
-							voiceNum = tapTalks [id].voice2 [num3];
+						int talkCount = tapTalks [id].talkStage2.Length;
+						int talkIndex = Random.Range (1, talkCount);
+							balloonText = string.Format (tapTalks [id].talkStage2 [talkIndex], charaName);
+							faceAnimeNum = tapTalks [id].face2 [talkIndex];
+							bodyAnimeNum = tapTalks [id].body2 [talkIndex];
+							voiceNum = tapTalks [id].voice2 [talkIndex];
 						}
 						break;
 					case 2:
@@ -1513,12 +1513,12 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 						bodyAnimeNum = tapTalks[id].body3[0];
 							voiceNum = tapTalks [id].voice3 [0];
 						} else {
-						int num4 = tapTalks [id].talkStage3.Length;
-						int num5 = Random.Range (1, num4);
-							balloonText = string.Format (tapTalks [id].talkStage3 [num5], charaName);
-							faceAnimeNum = tapTalks [id].face3 [num5];
-							bodyAnimeNum = tapTalks [id].body3 [num5];
-							voiceNum = tapTalks [id].voice3 [num5];
+						int talkCount = tapTalks [id].talkStage3.Length;
+						int talkIndex = Random.Range (1, talkCount);
+							balloonText = string.Format (tapTalks [id].talkStage3 [talkIndex], charaName);
+							faceAnimeNum = tapTalks [id].face3 [talkIndex];
+							bodyAnimeNum = tapTalks [id].body3 [talkIndex];
+							voiceNum = tapTalks [id].voice3 [talkIndex];
 						}
 						break;
 				}
