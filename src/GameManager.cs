@@ -1016,7 +1016,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 			}
 		}
 		if (linkFlag) {
-			if ((int)myScreen == (int)MyScreen.home) {
+			if (myScreen == MyScreen.home) {
 				if (linkTime >= 0) {
 					linkTime -= strokeRecoveryTime;
 					if (linkTime <= 0) {
@@ -1805,7 +1805,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 		//google analytics
 		GoogleAnalytics.Client.CreateHit (GoogleAnalyticsHitType.EVENT);
 		GoogleAnalytics.Client.SetEventCategory ("名前");
-		GoogleAnalytics.Client.SetEventLabel (charaName.ToString());
+		GoogleAnalytics.Client.SetEventLabel (charaName);
 		GoogleAnalytics.Client.Send ();
 	}
 
@@ -1917,8 +1917,6 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
     private void MovieRewardCallback(System.Collections.ArrayList vars)
     {
         int statusValue = (int)vars[0];
-        string secondArg = (string)vars[1];
-        string thirdArg = (string)vars[2];
 		AdfurikunMovieRewardUtility.ADF_MovieStatus status = (AdfurikunMovieRewardUtility.ADF_MovieStatus)statusValue;
 
         switch (status) {
@@ -1949,7 +1947,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 
 	//レポートしない
 	public	void	isReadyHomeUnityAds(){
-		if (movieBPTime <= 0 && (int)myScreen == (int)MyScreen.home) {
+		if (movieBPTime <= 0 && myScreen == MyScreen.home) {
 			Debug.Log ("isReadyHomeUnityAds");
 			if (movie.isPreparedMovieReward() && Application.internetReachability != NetworkReachability.NotReachable) {
                 homeManager.OnShowMovieBP ();
@@ -1965,7 +1963,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
 			 && !(adsTime > 0));
 	}
 	public	void	HideUnityAdsDialog(){
-		if ((int)myScreen == (int)MyScreen.home) {
+		if (myScreen == MyScreen.home) {
 			movieBPTime = 220;
 		}
 		dialogManager.OnCloseDialog ();		
@@ -2019,8 +2017,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
         }
 		string filePath = Application.persistentDataPath + fileName;
 		if (!System.IO.File.Exists (filePath)) {
-			WWW www = null;
-			www = new WWW (Application.streamingAssetsPath + fileName);
+			WWW www = new WWW (Application.streamingAssetsPath + fileName);
 			yield return www;
 			System.IO.File.WriteAllBytes (filePath, www.bytes);
 		}
@@ -2041,7 +2038,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
                 shareText = "理想のカレシになりました！\nアプリ配信中！\niPhoneはこちら→https://app.example/ios \nAndroidはこちら→https://app.example/android";
                 break;
         }
-		Application.OpenURL("http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(string.Format(shareText), Encoding.UTF8));
+		Application.OpenURL("http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(shareText, Encoding.UTF8));
     }
 	#endregion
 

@@ -30,7 +30,7 @@ public class dBuyConfirm : MonoBehaviour
         else RBtn.isEnabled = true;
         GameManager.Instance.selectItemBuyCount = 1;
 
-        itemLabel.text = string.Format("{0}",GameManager.Instance.getSelectItemName());
+        itemLabel.text = GameManager.Instance.getSelectItemName();
         itemIcon.spriteName = string.Format("item_{0}",showItemNum);
         itemIcon.MakePixelPerfect();
 
