@@ -88,7 +88,7 @@ public class DialogManager : MonoBehaviour {
         // Settings screen manager index 6 is hidden while the name form is open, and shown again
         // in HideNameForm.
         if(GameManager.Instance.myScreen == GameManager.MyScreen.setting) {
-            GameManager.Instance.scManagers[6].gameObject.SetActive(false);
+            GameManager.Instance.scManagers[(int)GameManager.MyScreen.setting].gameObject.SetActive(false);
         }
         nameForm.SetActive(true);
 	}
@@ -96,7 +96,7 @@ public class DialogManager : MonoBehaviour {
 	///<summary>名前フォームを消す</summary>
 	public void HideNameForm() {
         if(GameManager.Instance.myScreen == GameManager.MyScreen.setting) {
-            GameManager.Instance.scManagers[6].gameObject.SetActive(true);
+            GameManager.Instance.scManagers[(int)GameManager.MyScreen.setting].gameObject.SetActive(true);
         }
         nameForm.SetActive(false);
 	}
@@ -400,7 +400,7 @@ public class DialogManager : MonoBehaviour {
 		int width = dWidth[num];
 		int height = dHeight[num];
         // Only dSelectItem (index 1) is raised by 20; every other dialog is centered at 0.
-        myTrans.localPositionY(num == 1 ? 20f : 0f); //選択画面の位置を調整
+        myTrans.localPositionY(num == (int)dialogEnum.dSelectItem ? 20f : 0f); //選択画面の位置を調整
         dFrame.SetDimensions(width,height);
         dFrame.gameObject.SetActive(true);
         dialog.SetActive(true);

@@ -768,8 +768,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager>
         if (myPt != pt){
 			myPt = pt;
             if( myPt == MyPt.none){
-                ptSPR_L.sprite = ptSP[2];
-                ptSPR_R.sprite = ptSP[2];
+                ptSPR_L.sprite = ptSP[(int)MyPt.none];
+                ptSPR_R.sprite = ptSP[(int)MyPt.none];
             }else{
 				ptSPR_L.sprite = ptSP[(int)pt];
 				ptSPR_R.sprite = ptSP[(int)pt];
